@@ -62,7 +62,7 @@ namespace UnityEngine
 			offset = groups.Pop();
 		}
 
-		public static void Label(Rect position, string text, GUIStyle style) => Draw("Label", position, text);
+		public static void Label(Rect position, string text, GUIStyle style) => Draw("Label", position, text == "" ? style.normal.background?.name : text);
 		public static void Box(Rect position, string text, GUIStyle style) => Draw("Box", position, text == "" ? style.normal.background?.name : text);
 		public static void DrawTexture(Rect position, Texture image) => Draw("DrawTexture", position, image?.name);
 		public static bool Button(Rect position, string text) => Button(position, text, null);
