@@ -84,21 +84,28 @@ static class Game
 	}
 
 	public static GameObject Ball => GameObject.Find("ball");
+	public static Vector3 Velocity => Ball.GetComponent<Rigidbody>().velocity;
 	public static Vector3 BallAt => Ball.transform.position;
 	public static float Yaw => GameObject.Find("player").transform.rotation.eulerAngles.y;
 
 	// Power Flick, the default control: press at the top of the meter, pull down, flick back up.
-	public static void Flick(float power, float wait = 2)
+	public static void Flick(float power, float wait = 2, float x = 990)
 	{
-		PlayerLoop.Pointer(990, 150, true);
-		PlayerLoop.Pointer(990, 162 + power * 426, true);
-		PlayerLoop.Pointer(990, 150, true);
-		PlayerLoop.Pointer(990, 150, false);
+		PlayerLoop.Pointer(x, 150, true);
+		PlayerLoop.Pointer(x, 162 + power * 426, true);
+		PlayerLoop.Pointer(x, 150, true);
+		PlayerLoop.Pointer(x, 150, false);
 		Wait(wait);
 	}
 
 	// Teed where it stands, then struck in the direction given, strong enough to pass the cup on a straight line.
-	public static void Shoot(float yaw = 0, float power = 0.3f)
+	public static void Shoot(float yaw = 0, float power = 0.3f, float wait = 2)
+	{
+		Aim(yaw);
+		Flick(power, wait);
+	}
+
+	public static void Aim(float yaw)
 	{
 		if (Shows("2x/okBtn"))
 		{
@@ -110,6 +117,5 @@ static class Game
 			PlayerLoop.Frame();
 		}
 		PlayerLoop.Axis("Horizontal", 0);
-		Flick(power);
 	}
 }
