@@ -40,7 +40,7 @@ static class Game
 	public static IEnumerable<GUIDrawn> Drawn(string text) => PlayerLoop.drawn.Where(d => d.text == text);
 	public static bool Shows(string text) => Drawn(text).Any();
 	public static string Text(Func<string, bool> match) => PlayerLoop.drawn.Select(d => d.text).FirstOrDefault(t => t != null && match(t));
-	public static int Pref(string key) => PlayerPrefs.GetInt(key, -1);
+	public static int Pref(string key) => PlayerPrefs.GetInt(key);
 	public static string Prefs(string key) => PlayerPrefs.GetString(key);
 	public static void Wait(float seconds) => PlayerLoop.Run(seconds);
 	public static void Escape(float wait = 1)

@@ -129,4 +129,107 @@ public class HoleTests
 		Flick(0.1f, 0, 80);
 		Assert.Equal(14, Velocity.z, 0);
 	}
+
+	[Fact]
+	public void ThePauseMenuResumesChangesSettingsRestartsTheHoleAndLeaves()
+	{
+		Start();
+		Timed(0, 0);
+		Click("2x/pauseBtn");
+		Assert.True(Shows("Game Paused"));
+		Assert.Equal(0, Time.timeScale);
+		Click("Resume");
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(Shows("2x/okBtn"));
+		Escape();
+		Click("Settings");
+		Click("Guide Dots: ON");
+		Click("levelBtn_n");
+		Assert.True(Shows("Guide Dots: OFF") && Shows("Drag n Release"));
+		Assert.Equal(new[]{0, 3}, new[]{"guideDotsEnabled", "controlMode"}.Select(Pref));
+		Escape();
+		Click("Settings");
+		Click("<<");
+		Assert.True(Shows("Game Paused"));
+		var ball = Ball;
+		Click("Restart Hole");
+		Assert.Equal("1", Scene);
+		Assert.NotSame(ball, Ball);
+		PlayerLoop.Suspend();
+		Wait(0.1f);
+		Assert.True(Shows("Game Paused"));
+		Click("Main Menu");
+		Assert.Equal("mainMenu", Scene);
+	}
+
+	[Fact]
+	public void RestartCourseAsksFirstThenStartsTheCourseAgain()
+	{
+		Start();
+		Championship(0);
+		Shoot();
+		Click("Next Hole");
+		Assert.Equal("2", Scene);
+		Click("2x/pauseBtn");
+		Click("Restart Course");
+		Assert.True(Shows("Your current course progression will be lost.\nDo you want to restart?"));
+		Click("Cancel");
+		Assert.True(Shows("Game Paused"));
+		Click("Restart Course");
+		Click("Yes");
+		Assert.Equal("1", Scene);
+		Assert.Equal("0,0,0,0,0,0,0,0,0", Prefs("chamShotsArray"));
+		Assert.True(Shows("0/3"));
+	}
+
+	[Fact]
+	public void WaterPutsTheBallBackAfterASpellAndItMayBeTeedAgain()
+	{
+		Start();
+		Timed(0, 0);
+		Shoot(26.57f, 0.3f, 1);
+		Assert.True(Shows("Water Hazard"));
+		Assert.True(BallAt.z > 20);
+		Wait(2);
+		Assert.Equal(new Vector3(0, 0.5f, 0), BallAt);
+		Assert.Equal(1, Pref("Water Hazards"));
+		Assert.True(Shows("2x/teePosBtn"));
+	}
+
+	[Fact]
+	public void OutOfBoundsPutsTheBallBackWhereItWasStruck()
+	{
+		Start();
+		Timed(0, 0);
+		Shoot(0, 0.1f, 3);
+		Vector3 struck = BallAt;
+		Shoot(-30, 0.3f, 1);
+		Assert.True(Shows("Out of Bounds"));
+		Assert.Equal(struck, BallAt);
+		Assert.Equal(1, Pref("Out of Bounds"));
+		Assert.False(Shows("2x/teePosBtn"));
+	}
+
+	[Fact]
+	public void TheDoorSwitchOpensTheDoorAndTheFlagRisesNearTheCup()
+	{
+		Start();
+		Timed(0, 0);
+		Shoot(180, 0.3f, 0.5f);
+		Assert.True(Shows("Door Opened"));
+		Assert.Contains(GameObject.Find("door").animation.Cast<AnimationState>(), s => s.name == "doorOpen");
+		Assert.Null(GameObject.Find("light"));
+		Assert.Null(GameObject.Find("doorTrigger"));
+		Start();
+		Timed(0, 0);
+		Shoot(9.46f, 0.3f, 0);
+		float top = 0;
+		for (int i = 0; i < 240; i++)
+		{
+			PlayerLoop.Frame();
+			top = Math.Max(top, GameObject.Find("endHoleGroup/flag").transform.position.y);
+		}
+		Assert.True(top > 5);
+		Assert.Equal(0, GameObject.Find("endHoleGroup/flag").transform.position.y, 1);
+	}
 }
