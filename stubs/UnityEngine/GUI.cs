@@ -32,7 +32,7 @@ namespace UnityEngine
 		public string text;
 		public bool disabled;
 
-		public override string ToString() => $"{kind} {MathF.Round(rect.x) + 0f} {MathF.Round(rect.y) + 0f} {MathF.Round(rect.width)} {MathF.Round(rect.height)} {text}{(disabled ? " disabled" : "")}";
+		public override string ToString() => $"{kind} {MathF.Round(rect.x) + 0f} {MathF.Round(rect.y) + 0f} {MathF.Round(rect.width)} {MathF.Round(rect.height)} {text?.Replace("\n", "\\n")}{(disabled ? " disabled" : "")}";
 	}
 
 	public static class GUIUtility
