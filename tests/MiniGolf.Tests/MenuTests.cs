@@ -95,12 +95,16 @@ public class MenuScreenTests
 	}
 
 	[Fact]
-	public void HighScoresShowEachCoursesBest()
+	public void HighScoresShowEachCoursesBestInTheBoxEvenAfterTheStatsWereScrolled()
 	{
 		Start(("hsIce Land", -4), ("hsDeserted", 2));
+		Tap(780, 555);
+		Drag(540, 500, 540, 100);
+		Wait(3);
+		Escape();
 		Tap(310, 555);
 		Assert.True(Shows("Countryside :\nIce Land :\nHalloween :\nDeserted :\nCrystal Land :"));
-		Assert.True(Shows("--\n-4\n--\n2\n--"));
+		Assert.Equal(199, Drawn("--\n-4\n--\n2\n--").Single().rect.y, 0);
 	}
 
 	[Fact]

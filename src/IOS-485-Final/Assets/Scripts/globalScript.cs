@@ -683,9 +683,9 @@ public class mainMenu : MonoBehaviour {
         GUI.BeginGroup(new Rect((SCREEN_WIDTH-(400*mul))>>1, ((SCREEN_HEIGHT-(165*mul))>>1)+(btnAnimValue*SCREEN_HEIGHT), 400*mul, 165*mul));
         GUI.Box(new Rect(0,0, 400*mul, 165*mul), string.Empty, roundRectBox1);
         leftSmallText.alignment = TextAnchor.UpperRight;
-        GUI.Label(new Rect(30*mul, 22*mul-scrollVec.y, 200*mul, 165*mul), hsNamesArray[0]+" :\n"+hsNamesArray[1]+" :\n"+hsNamesArray[2]+" :\n"+hsNamesArray[3]+" :\n"+hsNamesArray[4]+" :", leftSmallText);
+        GUI.Label(new Rect(30*mul, 22*mul, 200*mul, 165*mul), hsNamesArray[0]+" :\n"+hsNamesArray[1]+" :\n"+hsNamesArray[2]+" :\n"+hsNamesArray[3]+" :\n"+hsNamesArray[4]+" :", leftSmallText);
         leftSmallText.alignment = TextAnchor.UpperLeft;
-        GUI.Label(new Rect(200*mul+40*mul, 22*mul-scrollVec.y, 200*mul, 165*mul), ((hsDataArray[0] != 999) ? ""+hsDataArray[0] : "--")+"\n"+((hsDataArray[1] != 999) ? ""+hsDataArray[1] : "--")+"\n"+((hsDataArray[2] != 999) ? ""+hsDataArray[2] : "--")+"\n"+((hsDataArray[3] != 999) ? ""+hsDataArray[3] : "--")+"\n"+((hsDataArray[4] != 999) ? ""+hsDataArray[4] : "--"), leftSmallText);
+        GUI.Label(new Rect(200*mul+40*mul, 22*mul, 200*mul, 165*mul), ((hsDataArray[0] != 999) ? ""+hsDataArray[0] : "--")+"\n"+((hsDataArray[1] != 999) ? ""+hsDataArray[1] : "--")+"\n"+((hsDataArray[2] != 999) ? ""+hsDataArray[2] : "--")+"\n"+((hsDataArray[3] != 999) ? ""+hsDataArray[3] : "--")+"\n"+((hsDataArray[4] != 999) ? ""+hsDataArray[4] : "--"), leftSmallText);
         GUI.EndGroup();
         // Make the back button.
         if(GUI.Button(new Rect(5*mul-(btnAnimValue*100*mul), SCREEN_HEIGHT - 55*mul, BUTTON_H, BUTTON_H), "<<", btnStyle)) {
