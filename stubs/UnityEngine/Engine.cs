@@ -145,11 +145,7 @@ namespace UnityEngine
 		public static void DeleteAll() => store.Clear();
 	}
 
-	public class YieldInstruction
-	{
-	}
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 
