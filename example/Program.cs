@@ -1,7 +1,7 @@
+// Plays the host: builds the scenes, starts the game at startup and runs the typed commands of DESIGN.md.
 using System.Globalization;
 using UnityEngine;
 
-// Plays the host: builds the scenes, starts the game at startup and runs the typed commands of DESIGN.md.
 Scenes.Register();
 foreach (string name in PlayerLoop.scenes.Keys.ToList())
 {

@@ -1,6 +1,6 @@
+// What each scene holds: the host's part of the Unity scenes, built as DESIGN.md lays them out.
 using UnityEngine;
 
-// What each scene holds: the host's part of the Unity scenes, built as DESIGN.md lays them out.
 public static class Scenes
 {
 	public static void Register()
