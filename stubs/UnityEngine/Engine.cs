@@ -167,7 +167,7 @@ namespace UnityEngine
 		internal static string pendingLevel;
 		internal static double clock, levelStart, fixedClock;
 		static List<(MonoBehaviour owner, IEnumerator routine, double due)> waiting = new List<(MonoBehaviour, IEnumerator, double)>();
-		static Dictionary<(Rigidbody, SphereCollider), bool> overlaps = new Dictionary<(Rigidbody, SphereCollider), bool>();
+		static HashSet<(Rigidbody, SphereCollider)> overlaps = new HashSet<(Rigidbody, SphereCollider)>();
 
 		public static IDictionary<string, object> prefs => PlayerPrefs.store;
 
@@ -327,23 +327,12 @@ namespace UnityEngine
 					body.velocity = new Vector3(body.velocity.x, MathF.Max(body.velocity.y, 0), body.velocity.z);
 				}
 				body.position = p;
-				foreach (var key in overlaps.Keys.Where(k => k.Item1 == body && !triggers.Contains(k.Item2)).ToList())
-				{
-					overlaps.Remove(key);
-				}
+				overlaps.RemoveWhere(k => k.Item1 == body && !triggers.Contains(k.Item2));
 				foreach (var trigger in triggers)
 				{
 					bool inside = (trigger.transform.position - body.position).magnitude < radius + trigger.radius;
-					if (inside != overlaps.ContainsKey((body, trigger)))
+					if (inside ? overlaps.Add((body, trigger)) : overlaps.Remove((body, trigger)))
 					{
-						if (inside)
-						{
-							overlaps[(body, trigger)] = true;
-						}
-						else
-						{
-							overlaps.Remove((body, trigger));
-						}
 						Send(body.gameObject.components.OfType<MonoBehaviour>().ToList(), inside ? "OnTriggerEnter" : "OnTriggerExit", trigger);
 					}
 				}
