@@ -1,4 +1,4 @@
-// Plays the host: builds the scenes, starts the game at startup and runs the typed commands of DESIGN.md.
+// Plays the host: builds the scenes, starts the game at startup and runs the typed commands of the README.
 using System.Globalization;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// What each scene holds: the host's part of the Unity scenes, built as DESIGN.md lays them out.
+// What each scene holds: the host's part of the Unity scenes, built as the README lays them out.
 using UnityEngine;
 
 public static class Scenes
