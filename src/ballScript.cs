@@ -1216,7 +1216,7 @@ public class ballScript : MonoBehaviour
 					}
 					else
 					{
-						scheduleStrike = true;
+						scheduleStrike = (strikePowerVal > 0);
 						playStrikeAnimations();
 						powerMeter2start = false;
 						powerMeter2decrease = false;
