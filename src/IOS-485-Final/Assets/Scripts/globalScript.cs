@@ -774,6 +774,9 @@ public class mainMenu : MonoBehaviour {
             {
                 scrollTopEase = true;
                 scrollBottomEase = false;
+            } else if( !scrollTopEase && !scrollBottomEase )
+            {
+                scrollVal = 0;
             }
             
             if( scrollTopEase )
