@@ -774,9 +774,6 @@ public class mainMenu : MonoBehaviour {
             {
                 scrollTopEase = true;
                 scrollBottomEase = false;
-            } else if( !scrollTopEase && !scrollBottomEase )
-            {
-                scrollVal = 0;
             }
             
             if( scrollTopEase )
@@ -790,6 +787,10 @@ public class mainMenu : MonoBehaviour {
                 scrollVal /= 1.1f;
                 if( scrollVal < 0 )
                     scrollVal = 0;
+            }
+            else
+            {
+                scrollVal = 0;
             }
         }
         
