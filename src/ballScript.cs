@@ -188,7 +188,7 @@ public class ballScript : MonoBehaviour
 	private Rect pauseBtnRect;
 	private Rect teePosBtnRect;
 	private CUR_INGAME_SCREEN curInGameScreen = CUR_INGAME_SCREEN.HUD;
-	private Color[] camColorArray = new Color[]{new Color((float)(135.0f / 255.0f), (float)(198.0f / 255.0f), (float)(0.0f / 255.0f), (float)(5.0f / 255.0f)), new Color((float)(185.0f / 255.0f), (float)(237.0f / 255.0f), (float)(255.0f / 255.0f), (float)(5.0f / 255.0f)), new Color((float)(0.0f / 255.0f), (float)(0.0f / 255.0f), (float)(0.0f / 255.0f), (float)(5.0f / 255.0f)), new Color((float)(145.0f / 255.0f), (float)(111.0f / 255.0f), (float)(74.0f / 255.0f), (float)(5.0f / 255.0f)), new Color((float)(0.0f / 255.0f), (float)(0.0f / 255.0f), (float)(0.0f / 255.0f), (float)(5.0f / 255.0f))};
+	private Color[] camColorArray = new Color[]{new Color(135.0f / 255.0f, 198.0f / 255.0f, 0.0f / 255.0f, 5.0f / 255.0f), new Color(185.0f / 255.0f, 237.0f / 255.0f, 255.0f / 255.0f, 5.0f / 255.0f), new Color(0.0f / 255.0f, 0.0f / 255.0f, 0.0f / 255.0f, 5.0f / 255.0f), new Color(145.0f / 255.0f, 111.0f / 255.0f, 74.0f / 255.0f, 5.0f / 255.0f), new Color(0.0f / 255.0f, 0.0f / 255.0f, 0.0f / 255.0f, 5.0f / 255.0f)};
 	private Texture2D powerMeter1bg;
 	private Texture2D powerMeter1thumb;
 	private Texture2D powerMeter2bg;
@@ -292,7 +292,7 @@ public class ballScript : MonoBehaviour
 		dotPosArray = new float[5];
 		for (i = 0; i < 5; i++)
 		{
-			guideDots[i] = (GameObject)(Instantiate(((UnityEngine.Object)(dotPrefab)), new Vector3(0, 200, 0), Quaternion.identity));
+			guideDots[i] = (GameObject)(Instantiate(dotPrefab, new Vector3(0, 200, 0), Quaternion.identity));
 			dotPosArray[i] = i * 4;
 		}
 		dotPrefab = null;

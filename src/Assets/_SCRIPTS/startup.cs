@@ -17,7 +17,7 @@ public class startup : MonoBehaviour
 	public virtual void Start ()
 	{
 		Application.targetFrameRate = 60;
-		UnityEngine.Object.DontDestroyOnLoad( (UnityEngine.Object)GameObject.Find( "player" ) );
+		UnityEngine.Object.DontDestroyOnLoad( GameObject.Find( "player" ) );
 		Application.LoadLevel( "mainMenu" );
 	}
 	

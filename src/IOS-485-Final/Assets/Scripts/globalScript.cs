@@ -107,7 +107,7 @@ public class mainMenu : MonoBehaviour {
     public virtual void Start() {
         Time.timeScale = 1; //sometimes timescale is zero, i think it happens when game is paused, back or suspended, so fixed it;
         useGUILayout = false;
-        Vector3 guiScreenScale = new Vector3((float)Screen.width/nativeWidth, (float)Screen.height/nativeHeight, 1);
+        Vector3 guiScreenScale = new Vector3(Screen.width/nativeWidth, Screen.height/nativeHeight, 1);
         guiMatrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, guiScreenScale);
         loadData();
         camParentObjTransform = GameObject.Find("camParent").transform;
@@ -819,12 +819,12 @@ public class mainMenu : MonoBehaviour {
             Application.OpenURL("market://details?id=com.samplestudio.MiniGolfGame3D");
         }
         //FACEBOOK
-        if(GUI.Button(new Rect((float)(SCREEN_WIDTH>>1)-BUTTON_H-(80*mul), SCREEN_HEIGHT-55*mul+(btnAnimValue*60*mul), BUTTON_H, BUTTON_H), string.Empty, facebookBtnStyle)){
+        if(GUI.Button(new Rect((SCREEN_WIDTH>>1)-BUTTON_H-(80*mul), SCREEN_HEIGHT-55*mul+(btnAnimValue*60*mul), BUTTON_H, BUTTON_H), string.Empty, facebookBtnStyle)){
             playButtonClickSound();
             Application.OpenURL("http://www.facebook.com/samplestudio");
         }
         //TWITTER
-        if(GUI.Button(new Rect((float)(SCREEN_WIDTH>>1)-(80*mul), SCREEN_HEIGHT-55*mul+(btnAnimValue*60*mul), BUTTON_H, BUTTON_H), string.Empty, twitterBtnStyle)){
+        if(GUI.Button(new Rect((SCREEN_WIDTH>>1)-(80*mul), SCREEN_HEIGHT-55*mul+(btnAnimValue*60*mul), BUTTON_H, BUTTON_H), string.Empty, twitterBtnStyle)){
             playButtonClickSound();
             Application.OpenURL("http://twitter.com/samplestudio");
         }
