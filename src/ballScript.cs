@@ -382,8 +382,7 @@ public class ballScript : MonoBehaviour
 			outOfBoundsSound = (AudioClip)(Resources.Load("sounds/outOfBounds"));
 		}
 		musicObj = GameObject.Find("music");
-		float tmpMusicVol = mainMenu.musicVol;
-		musicObj.audio.volume = tmpMusicVol / 4;
+		musicObj.audio.volume = mainMenu.musicVol / 4f;
 		musicObj.audio.clip = (AudioClip)(Resources.Load("sounds/music/" + mainMenu.musicNames[UnityEngine.Random.Range(0, 3)]));
 		musicObj.audio.Play();
 	}
@@ -915,15 +914,9 @@ public class ballScript : MonoBehaviour
 		GUI.matrix = guiMatrix;
 		if (loading)
 		{
-			var loaderAlpha = 0.4f;
-			var tmpColorLoader = GUI.color;
-			tmpColorLoader.a = loaderAlpha;
-			GUI.color = tmpColorLoader;
+			GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 0.4f);
 			GUI.DrawTexture(new Rect(0, 0, mainMenu.SCREEN_WIDTH, mainMenu.SCREEN_HEIGHT), mainMenu.blackFillTex);
-			loaderAlpha = 1.0f;
-			var tmpColor = GUI.color;
-			tmpColor.a = loaderAlpha;
-			GUI.color = tmpColor;
+			GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1.0f);
 			GUI.Label(new Rect((mainMenu.SCREEN_WIDTH - (280 * mul)) >> 1, (mainMenu.SCREEN_HEIGHT - (25 * mul)) >> 1, 280 * mul, 25 * mul), "Loading...", mainMenu.centerSmallText);
 		}
 		else
@@ -1099,10 +1092,7 @@ public class ballScript : MonoBehaviour
 		}
 		if (scheduleStrike)
 		{
-			var alpha = 0.5f;
-			var tmpColor = GUI.color;
-			tmpColor.a = alpha;
-			GUI.color = tmpColor;
+			GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 0.5f);
 		}
 		GUI.DrawTexture(powerMeter1Rect, powerMeter1bg);
 		sliderThumbY = powerMeter1Rect.y + (7 * mul) + (((powerMeter1Rect.height) - (42 * mul)) * (Mathf.Abs(1f - strikePowerVal)));
@@ -1110,10 +1100,7 @@ public class ballScript : MonoBehaviour
 		if (scheduleStrike)
 		{
 			GUI.enabled = true;
-			var alpha = 1.0f;
-			var tmpColor = GUI.color;
-			tmpColor.a = alpha;
-			GUI.color = tmpColor;
+			GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1.0f);
 		}
 		if (settingPowerNow)
 		{
@@ -1536,8 +1523,7 @@ public class ballScript : MonoBehaviour
 			{
 				mainMenu.musicVol = 0;
 			}
-			float tmpMusicVol = mainMenu.musicVol;
-			musicObj.audio.volume = tmpMusicVol / 4;
+			musicObj.audio.volume = mainMenu.musicVol / 4f;
 			PlayerPrefs.SetInt("musicVol", mainMenu.musicVol);
 			if (mainMenu.musicVol > 0 && !musicObj.audio.isPlaying)
 			{
@@ -2092,10 +2078,7 @@ public class ballScript : MonoBehaviour
 			{
 				if ((thisRigidbody.velocity.magnitude < 50))
 				{
-					var velX = 0;
-					thisRigidbody.velocity = new Vector3(velX, thisRigidbody.velocity.y, thisRigidbody.velocity.z);
-					var velZ = 0;
-					thisRigidbody.velocity = new Vector3(thisRigidbody.velocity.x, thisRigidbody.velocity.y, velZ);
+					thisRigidbody.velocity = new Vector3(0, thisRigidbody.velocity.y, 0);
 				}
 			}
 		}

@@ -246,8 +246,7 @@ public class mainMenu : MonoBehaviour {
         //------
         //Adjust Sound
          musicObj = GameObject.Find("music");
-         var tmpVal = (float)musicVol;
-        musicObj.audio.volume = tmpVal/4;
+        musicObj.audio.volume = musicVol/4f;
         if(buttonClickSound == null)
             buttonClickSound = (AudioClip)Resources.Load("sounds/buttonClick");
         //------
@@ -647,8 +646,7 @@ public class mainMenu : MonoBehaviour {
         if(GUI.Button(new Rect(247*mul, 157*mul, 200*mul, 45*mul), "Music: "+((musicVol <= 0) ? "OFF" : ""+(musicVol*25)+"%"), btnStyle)) {
             musicVol++;
             if(musicVol > 4) musicVol = 0;
-            var tmpVal = (float)musicVol;
-            musicObj.audio.volume = tmpVal/4;
+            musicObj.audio.volume = musicVol/4f;
             PlayerPrefs.SetInt("musicVol", musicVol); //SAVE DATA
             if(musicVol > 0 && !musicObj.audio.isPlaying)
                 musicObj.audio.Play();
