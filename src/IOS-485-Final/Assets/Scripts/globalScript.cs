@@ -607,7 +607,7 @@ public class mainMenu : MonoBehaviour {
             controlMode++;
             if(controlMode == CONTROLS.UP_DOWN)
                 controlMode++;
-            if((int)controlMode > 3)
+            if(controlMode > CONTROLS.DRAG)
                 controlMode = CONTROLS.SET_POWER;
             PlayerPrefs.SetInt("controlMode", (int)controlMode);
             playButtonClickSound();
@@ -871,8 +871,8 @@ public class mainMenu : MonoBehaviour {
     }
     
     public virtual void loadData() {
-        controlMode = (CONTROLS)PlayerPrefs.GetInt("controlMode", 2);
-        handMode = (HAND_MODE)PlayerPrefs.GetInt("handMode", 0);
+        controlMode = (CONTROLS)PlayerPrefs.GetInt("controlMode", (int)CONTROLS.SWING);
+        handMode = (HAND_MODE)PlayerPrefs.GetInt("handMode", (int)HAND_MODE.Right);
         soundEnabled = PlayerPrefs.GetInt("soundEnabled", 1)==0 ? false : true;
         musicVol = PlayerPrefs.GetInt("musicVol", 4);
         guideDotsEnabled = PlayerPrefs.GetInt("guideDotsEnabled", 1)==0 ? false : true;
