@@ -266,8 +266,8 @@ public class ballScript : MonoBehaviour
 	{
 		Time.timeScale = 1;
 		useGUILayout = false;
-		var trs = new Vector3(Screen.width / nativeWidth, Screen.height / nativeHeight, 1);
-		guiMatrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, trs);
+		var guiScreenScale = new Vector3(Screen.width / nativeWidth, Screen.height / nativeHeight, 1);
+		guiMatrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, guiScreenScale);
 		cameraObj = Camera.main;
 		playerObj = GameObject.Find("player");
 		playerCharObj = new[]{GameObject.Find("player/girl"), GameObject.Find("player/boy")};
@@ -460,8 +460,8 @@ public class ballScript : MonoBehaviour
 		}
 		if (Input.touchCount > 0)
 		{
-			var iPhoneTouch = Input.GetTouch(0).phase;
-			if (iPhoneTouch == TouchPhase.Began)
+			var touchPhase = Input.GetTouch(0).phase;
+			if (touchPhase == TouchPhase.Began)
 			{
 				prevX = Input.GetTouch(0).position.x;
 				prevY = Input.GetTouch(0).position.y;
@@ -550,7 +550,7 @@ public class ballScript : MonoBehaviour
 			}
 			if (canRotate)
 			{
-				if (iPhoneTouch == TouchPhase.Moved)
+				if (touchPhase == TouchPhase.Moved)
 				{
 					curX = Input.GetTouch(0).position.x;
 					curY = Input.GetTouch(0).position.y;
@@ -617,7 +617,7 @@ public class ballScript : MonoBehaviour
 						}
 					}
 				}
-				if (iPhoneTouch == TouchPhase.Ended)
+				if (touchPhase == TouchPhase.Ended)
 				{
 					if ((iPhoneTouchX > (5 * mul)))
 					{
